@@ -148,6 +148,11 @@ public class CollisionDetection : MonoBehaviour {
 					
 		}
 			
+		if (string.Compare (collidername, "Pick") == 0) {
+			PlayerPrefs.SetInt("check_pick", 1);
+			pickToast.SetActive(true);
+			startcounter = true;
+		}
 		// Invoke counts scaled time, so this fires after one second only while the game is not
 		// paused.
 		Invoke ("HideToast", 1f);
@@ -156,7 +161,10 @@ public class CollisionDetection : MonoBehaviour {
 	
 	void HideToast(){
 
-		if (string.Compare (collidername, "Drop") == 0) {
+		if (string.Compare (collidername, "Pick") == 0) {
+			pickToast.SetActive (false);
+		}
+		if (string.Compare (collidername, "Drop") == 0 && check_pick && check_mid) {
 			dropToast.SetActive (false);
 			Time.timeScale = 0.0f;
 			GameComplete.SetActive (true);

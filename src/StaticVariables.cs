@@ -1,0 +1,5 @@
+public static class StaticVariables {
+	public static int UnlockedLevel;
+	public static int CurrentLevel;
+	public static int CurrentMap;
+}
