@@ -32,13 +32,11 @@ public static class Level {
 		var dropToast = Make("DropToast", false);
 		var complete = Make("GameComplete", false);
 		var pause = Make("PauseButton");
-		var pick = At("PickPoint", 0, 100);
-		var drop = At("DropPoint", 0, 300);
-		foreach (var stop in new[] { pick, drop }) {
+		var pick = Make("PickPoint");
+		foreach (var stop in new[] { pick, Make("DropPoint") }) {
 			var c = stop.AddComponent<CollisionDetection>();
 			c.collidername = stop == pick ? "Pick" : "Drop";
 			c.PickPoint = pick;
-			c.DropPoint = drop;
 			c.point = points;
 			c.missionDone = done;
 			c.Vehicle = truck.transform;
