@@ -7,5 +7,5 @@ Level.Build(int.Parse(args[0]), int.Parse(args[1]), int.Parse(args[2]), int.Pars
 Engine.Step(1f / 30);
 for (string line; (line = Console.ReadLine()) != null; ) {
 	Level.Do(line);
-	Console.WriteLine($"coins {GameObject.Find("Coin").GetComponent<TextMesh>().text} | timer {GameObject.Find("Timer")?.GetComponent<TextMesh>().text ?? "off"} | {Shown("PickToast")}, {Shown("DropToast")}, {Shown("GameOver")}, {Shown("GameComplete")} | timeScale {Time.timeScale} | TotalCoin {PlayerPrefs.GetInt("TotalCoin")} UnlockedLevel {PlayerPrefs.GetInt("UnlockedLevel")} | velocity {GameObject.Find("Truck").rigidbody.velocity} | walkers {GameObject.Find("Walker").transform.position} {GameObject.Find("Pedestrian").transform.position} | ads {Advertisement.shown}");
+	Console.WriteLine($"coins {GameObject.Find("Coin").GetComponent<TextMesh>().text} | timer {GameObject.Find("Timer")?.GetComponent<TextMesh>().text ?? "off"} | {Shown("PickToast")}, {Shown("DropToast")}, {Shown("GameOver")}, {Shown("GameComplete")} | timeScale {Time.timeScale} | TotalCoin {PlayerPrefs.GetInt("TotalCoin")} UnlockedLevel {PlayerPrefs.GetInt("UnlockedLevel")} | velocity {GameObject.Find("Truck").GetComponent<Rigidbody>().velocity} | walkers {GameObject.Find("Walker").transform.position} {GameObject.Find("Pedestrian").transform.position} | ads {Advertisement.shown}");
 }

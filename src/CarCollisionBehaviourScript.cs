@@ -20,7 +20,7 @@ public class CarCollisionBehaviourScript : MonoBehaviour {
 	void Update()
 	{
 		Coin.text = "" + PlayerPrefs.GetInt("Coin");
-		if (PlayerPrefs.GetInt ("Coin") <= 0 && PlayerPrefs.GetInt ("CurrentLevel") != 0) {
+		if (PlayerPrefs.GetInt ("Coin") <= 0 && PlayerPrefs.GetInt ("CurrentLevel") != 0 && !GameOver.activeSelf) {
 
 			Time.timeScale = 0;
 			GameOver.SetActive(true);

@@ -96,6 +96,7 @@ public class CollisionDetection : MonoBehaviour {
 			
 			if(minutes <= 0 && seconds <= 0){
 				Time.timeScale = 0.0f;
+				startcounter = false;
 				GameOver.SetActive(true);
 				HideItemsOnLevelEnd();
 				GameObject.Find("UnityAds").SendMessage("ShowUnityVideo");
@@ -225,7 +226,7 @@ public class CollisionDetection : MonoBehaviour {
 
 		// Lerp clamps t to 1, so this sets the velocity to zero. It needs an active object named
 		// "Truck".
-		truck.transform.gameObject.rigidbody.velocity = Vector3.Lerp (truck.transform.position, Vector3.zero, 1.5f);
+		truck.transform.gameObject.GetComponent<Rigidbody>().velocity = Vector3.Lerp (truck.transform.position, Vector3.zero, 1.5f);
 			
 	}
 		

@@ -66,7 +66,6 @@ namespace UnityEngine {
 		public string name, tag = "Untagged";
 		public bool activeSelf = true;
 		public Transform transform;
-		public Rigidbody rigidbody => GetComponent<Rigidbody>();
 		public GameObject(string name) { this.name = name; transform = AddComponent<Transform>(); all.Add(this); }
 		public T AddComponent<T>() where T : Component, new() { var c = new T { gameObject = this }; components.Add(c); return c; }
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();

@@ -17,6 +17,9 @@ public class LevelTests {
 		Assert.True(Shown("GameOver"));
 		Assert.False(Shown("Steering") || Shown("CameraButton") || Shown("GearBox"));
 		Assert.True(Advertisement.shown > 0);
+		var shown = Advertisement.shown;
+		Level.Do("wait 1");
+		Assert.Equal(shown, Advertisement.shown);
 	}
 
 	[Fact]
@@ -50,7 +53,7 @@ public class LevelTests {
 		Assert.False(Shown("DropToast"));
 		Assert.True(Shown("GameComplete"));
 		Assert.Equal(0, Time.timeScale);
-		Assert.Equal(Vector3.zero, GameObject.Find("Truck").rigidbody.velocity);
+		Assert.Equal(Vector3.zero, GameObject.Find("Truck").GetComponent<Rigidbody>().velocity);
 		Assert.Equal(1000, PlayerPrefs.GetInt("TotalCoin"));
 		Assert.Equal(2, StaticVariables.UnlockedLevel);
 		Assert.Equal(2, PlayerPrefs.GetInt("UnlockedLevel"));
