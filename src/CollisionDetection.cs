@@ -188,8 +188,7 @@ public class CollisionDetection : MonoBehaviour {
             {
 
                 print("in level 2");
-                int a = StaticVariables.UnlockedLevel - 10;
-                if (a == StaticVariables.CurrentLevel)
+                if (StaticVariables.UnlockedLevel - 10 == StaticVariables.CurrentLevel)
                 {
                     StaticVariables.UnlockedLevel++;
                     print("value is " + StaticVariables.UnlockedLevel);
