@@ -225,7 +225,7 @@ public class CollisionDetection : MonoBehaviour {
 
 		// Lerp clamps t to 1, so this sets the velocity to zero. It needs an active object named
 		// "Truck".
-		truck.transform.gameObject.GetComponent<Rigidbody>().velocity = Vector3.Lerp (truck.transform.position, Vector3.zero, 1.5f);
+		truck.GetComponent<Rigidbody>().velocity = Vector3.Lerp (truck.transform.position, Vector3.zero, 1.5f);
 			
 	}
 		
